@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BuzzAnimation : MonoBehaviour
+{
+    public void End()
+    {
+        gameObject.Recycle();
+    }
+}
