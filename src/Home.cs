@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using System;
+using System.Collections;
 using Facebook.Unity;
 
 
@@ -26,8 +27,9 @@ public class HomeController : MonoBehaviour {
 	public Sprite SoundOn;
 	public Sprite SoundOff;
     public GameObject BtnSound;
+    public GameObject PanelSetting;
 
-    private void wake()
+    private void Awake()
 	{
 		Ins = this;
 	}
@@ -63,6 +65,18 @@ public class HomeController : MonoBehaviour {
 		} else {
 			StartCoroutine ("SettingHide");
 		}
+	}
+	IEnumerator SettingShow()
+	{
+		isSetting = true;
+		PanelSetting.SetActive(true);
+		yield break;
+	}
+	IEnumerator SettingHide()
+	{
+		isSetting = false;
+		PanelSetting.SetActive(false);
+		yield break;
 	}
 	public void BtnSoundOnClick()
 	{

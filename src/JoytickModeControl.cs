@@ -13,6 +13,7 @@ public class JoytickModeControl : MonoBehaviour {
         // The list order must match the JoytickMode order. A button missing from the list gives
         // index -1.
         Joytick.JoytickMode = (JoytickMode)ListModes.IndexOf(button);
+        PlayerPrefs.SetInt("Joytick", (int)Joytick.JoytickMode);
         SelectObject.anchoredPosition = new Vector2(SelectObject.anchoredPosition.x, button.anchoredPosition.y);
         // The selector shrinks to half size, then springs back to full over 0.2 s.
         SelectObject.localScale = new Vector3(.5f, .5f);
