@@ -50,12 +50,6 @@ namespace UnityEngine
             Input.HeldKeys.Clear();
             Input.Touches.Clear();
         }
-
-        internal static void Run(IEnumerator routine)
-        {
-            if (routine.MoveNext())
-                routines.Add(routine);
-        }
     }
 
     public class GameObject
@@ -168,7 +162,13 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((Engine.Now + time, this, methodName));
 
-        public void StartCoroutine(string methodName) => Engine.Run((IEnumerator)Find(methodName).Invoke(this, null));
+        /// <summary>Runs the first part at once, the rest in later frames.</summary>
+        public void StartCoroutine(string methodName)
+        {
+            var routine = (IEnumerator)Find(methodName).Invoke(this, null);
+            if (routine.MoveNext())
+                Engine.routines.Add(routine);
+        }
     }
 
     public class Transform : Component
