@@ -16,7 +16,7 @@ public class DPadControl : MonoBehaviour
     {
         Current.SetActive(false);
         Current = Directs[index];
-        Current.gameObject.SetActive(true);
+        Current.SetActive(true);
     }
     public void Reset()
     {

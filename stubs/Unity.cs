@@ -68,8 +68,6 @@ namespace UnityEngine
                 AddComponent(type);
         }
 
-        public GameObject gameObject => this;
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
