@@ -51,9 +51,9 @@ public class JoytickControl : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     void Start()
     {
-        // Mode index saved under "Joytick", defaulting to 2 (Dynamic2). A stored value outside
+        // Mode index saved under "Joytick", defaulting to Dynamic2. A stored value outside
         // 0..3 falls to the switch default.
-        JoytickMode =  (JoytickMode)PlayerPrefs.GetInt("Joytick",2);
+        JoytickMode =  (JoytickMode)PlayerPrefs.GetInt("Joytick", (int)JoytickMode.Dynamic2);
         MyCanvas = transform.parent.GetComponent<Canvas>();
         _defaultPosition = Joytick.anchoredPosition;
         if (!IsCustumnRadius)
