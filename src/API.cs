@@ -9,12 +9,12 @@ public class API : MonoBehaviour
         public String package;
     }
     [Serializable]
-    public class AppInfor
+    public class AppData
     {
         public AppInfo info = new AppInfo();
     }
     public static API Instance;
-    public AppInfor Infor = new AppInfor();
+    public AppData Infor = new AppData();
     void Awake()
     {
         Instance = this;
