@@ -20,6 +20,6 @@ public class DPadControl : MonoBehaviour
     }
     public void Reset()
     {
-        Current.SetActive(false);
+        if (Current != null) Current.SetActive(false);
     }
 }
